@@ -1,5 +1,8 @@
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Json;
 using System.Text.Json;
 using System.Threading.Tasks;
 using Controllers;
@@ -15,6 +18,8 @@ namespace Security.Tests
     {
         public class App : WebApplicationFactory<Program>
         {
+            public readonly HttpClient Client;
+
             public App()
             {
                 using var scope = Services.CreateScope();
@@ -23,6 +28,10 @@ namespace Security.Tests
                 {
                     roleManager.CreateAsync(new IdentityRole(name)).Wait();
                 }
+                Client = CreateClient();
+                var user = new { email = "admin@example.com", password = "Secret1!" };
+                Client.PostAsJsonAsync("/register", user).Wait();
+                Client.PostAsJsonAsync("/login?useCookies=true", user).Wait();
             }
 
             protected override void ConfigureWebHost(IWebHostBuilder builder) =>
@@ -34,7 +43,7 @@ namespace Security.Tests
         public RoleTests(App app) => this.app = app;
 
         private async Task<JsonElement> Get(string url) =>
-            JsonDocument.Parse(await app.CreateClient().GetStringAsync(url)).RootElement;
+            JsonDocument.Parse(await app.Client.GetStringAsync(url)).RootElement;
 
         [Fact]
         public async Task MetaDataFieldsAreTheKeysOfLoadsRows()
@@ -56,10 +65,19 @@ namespace Security.Tests
         [Fact]
         public async Task IndexHasTheTableAndItsUrls()
         {
-            var page = await app.CreateClient().GetStringAsync("/Role/Index");
+            var page = await app.Client.GetStringAsync("/Role/Index");
             Assert.Contains("<table id=\"roles\">", page);
             Assert.Contains("/Role/MetaData", page);
             Assert.Contains("/Role/Load", page);
+        }
+
+        [Fact]
+        public async Task RolesNeedASignedInUser()
+        {
+            foreach (var url in new[] { "/Role/Index", "/Role/MetaData", "/Role/Load" })
+            {
+                Assert.Equal(HttpStatusCode.Unauthorized, (await app.CreateClient().GetAsync(url)).StatusCode);
+            }
         }
 
         [Fact]

@@ -8,6 +8,7 @@ using Microsoft.AspNetCore.Mvc;
 
 namespace Controllers
 {
+    [Authorize]
     public class RoleController : Controller
     {
         private readonly AutoMapper.IMapper mapper;
